@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Scrolls a background creature left and wraps it 80 units forward after it passes the reposition
+/// point.
+/// </summary>
+public class MoveBGCreatures : MonoBehaviour {
+
+	MyPlayer player;
+	public float speed = 0.2f;
+	public float repositionValue = -25.0f;
+
+	void Awake(){
+		player = FindObjectOfType<MyPlayer>();
+	}
+	void Start () {
+		UpdateSpeed();
+	}
+	public void IncreaseSpeed(){
+		speed *= Literals.SPEED_MODIFIER;
+	}
+	public void DecreaseSpeed(){
+		speed /= Literals.SPEED_MODIFIER;
+	}
+	public void UpdateSpeed(){
+		speed = Literals.SPEED_CREATURE;
+	}
+	void LateUpdate () {
+		Move();
+		CheckDash();
+	}
+
+	void CheckDash(){
+		// At base speed there is no dash to undo.
+		if(speed == Literals.SPEED_CREATURE) return;
+		// Outside a dash, speed is divided every frame until it equals the base speed, becomes
+		// zero or drops very low.
+		if(player.playerState != MyPlayer.PlayerState.DASH){
+			DecreaseSpeed(); 
+		}
+		// A zero speed is restored to base.
+		if(speed==0){
+			UpdateSpeed();
+		}
+	}
+	
+	void Move () {
+		Vector3 tempMove = transform.position;
+		
+		if(tempMove.x > repositionValue){
+			tempMove.x -= speed * Time.deltaTime;
+			transform.position = tempMove;
+		} else {
+			tempMove.x = transform.position.x+80.0f;
+			transform.position = tempMove;
+		}
+	}
+}

@@ -27,8 +27,8 @@ public class BuyRider : MonoBehaviour {
 
 	//Change according to prefs if needed
 
-	public float Rider2Value = 5000;
-	public float Rider3Value = 10000;
+	public int Rider2Value = 5000;
+	public int Rider3Value = 10000;
 
 	private void Awake() {
 		

@@ -41,7 +41,14 @@ public abstract class Play : IDisposable
 
 	protected static bool Active(string name) { return Obj(name) != null && Obj(name).activeInHierarchy; }
 
-	protected static Vector3 Pos(string name) { return Obj(name).transform.position; }
+	/// <summary>
+	/// The world position to a thousandth: a child's adds its parent's.
+	/// </summary>
+	protected static Vector3 Pos(string name)
+	{
+		Vector3 p = Obj(name).transform.position;
+		return new Vector3((float)Math.Round(p.x, 3), (float)Math.Round(p.y, 3), (float)Math.Round(p.z, 3));
+	}
 
 	protected static string Text(string name) { return Obj(name).GetComponent<TextMesh>().text; }
 

@@ -18,7 +18,7 @@ public class StoryTests : Play
 		Assert.True(Active("Story3"));
 		Run("wait 7.5");
 		Assert.True(Active("Story4") && Active("Caption4"));
-		Assert.Equal(-1.387071f, Pos("Horse").x);
+		Assert.Equal(-1.387f, Pos("Horse").x);
 		Run("wait 1");
 		Assert.True(Active("Caption5"));
 		Assert.Equal(Literals.SCENE_STORY, Application.loadedLevelName);

@@ -10,7 +10,7 @@ public static partial class Scenes
 	static void Gameplay()
 	{
 		MainCamera().AddComponent<CameraShake>();
-		Make("Ground", 0, -4, null, Literals.TAG_GROUND).AddComponent<BoxCollider>().size = new Vector3(80, 1, 4);
+		Make("Ground", 0, -4, null, Literals.TAG_GROUND).AddComponent<BoxCollider>().size = new Vector3(80, 1, 1);
 
 		GameplayManager manager = Make("GameplayManager", 0, 0).AddComponent<GameplayManager>();
 		manager.goTint = Art("Tint", 0, 0, null, -5);
@@ -94,6 +94,7 @@ public static partial class Scenes
 		ObstacleManager obstacles = Make("ObstacleManager", 0, 0).AddComponent<ObstacleManager>();
 		obstacles.goObstacles = new[] { "Crack", "Evil Plant", "Stone Wood", "Stone Sand", "Swordsman" }.Select(n => Obstacle(Art(n, 0, 0))).ToArray();
 		GameObject lava = Art("Obs On Ground 5 Lava", 0, 0);
+		lava.tag = Literals.TAG_OBSTACLE;
 		Make("Col", 0, 0.5f, lava, Literals.TAG_OBSTACLE).AddComponent<BoxCollider>().isTrigger = true;
 		lava.AddComponent<MoveGroundObstacles>();
 		obstacles.goUnderObstacles = new[] { Engine.Prefab(lava) };

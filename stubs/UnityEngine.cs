@@ -908,7 +908,7 @@ namespace UnityEngine
 		static void DestroyNow(Object obj)
 		{
 			GameObject go = obj as GameObject;
-			if (go == null)
+			if ((object)go == null)
 			{
 				Component c = (Component)obj;
 				c.gameObject.components.Remove(c);

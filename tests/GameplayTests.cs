@@ -87,9 +87,9 @@ public class GameplayTests : Play
 	{
 		Start(Literals.SCENE_GAMEPLAY);
 		Run("wait 3", "key LeftControl");
-		Object.Instantiate(ObstacleManager._instance.goObstacles[4], Pos("Player") + new Vector3(0.8f, -0.5f, 0), Quaternion.identity);
+		Object swordsman = Object.Instantiate(ObstacleManager._instance.goObstacles[4], Pos("Player") + new Vector3(0.8f, -0.5f, 0), Quaternion.identity);
 		Run("wait 0.1");
-		Assert.Null(Obj("Swordsman(Clone)"));
+		Assert.True(swordsman == null);
 		Assert.NotNull(Obj("SwordsmanFall(Clone)"));
 		Assert.Equal(100f, Health);
 		Run("wait 1");

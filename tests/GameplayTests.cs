@@ -157,6 +157,7 @@ public class GameplayTests : Play
 		Obj("Player").GetComponent<PlayerHealth>().AddHealth(-50);
 		Run("wait 7.5");
 		Assert.NotNull(Obj("ShinyItem(Clone)"));
+		Assert.Equal(0, Obj("Obstacles").transform.childCount);
 		Run("wait 4");
 		bool health = Obj("PowerHealth(Clone)") != null;
 		Assert.True(health || Obj("PowerMana(Clone)") != null);
@@ -224,6 +225,28 @@ public class GameplayTests : Play
 		Die();
 		Run("tap MenuScene");
 		Assert.Equal(Literals.SCENE_MENU, Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ABestNotBeatenIsKeptAndNotReported()
+	{
+		Start(Literals.SCENE_GAMEPLAY, "coins\t40", "Best\t1000");
+		Die();
+		Assert.Equal("1000", Text("OverBest"));
+		Assert.DoesNotContain("report score", Output);
+		Assert.Contains("Best\t1000", File.ReadAllText(PlayerPrefs.path));
+		Assert.Contains("coins\t" + (40 + ScoreManager._instance.coins), File.ReadAllText(PlayerPrefs.path));
+	}
+
+	[Fact]
+	public void StoredMusicOffKeepsTheRunSilentThroughAPause()
+	{
+		Start(Literals.SCENE_GAMEPLAY, "Music\t1");
+		Run("wait 4");
+		Assert.False(Obj("GameMusic1").GetComponent<AudioSource>().enabled || Obj("GameMusic3").GetComponent<AudioSource>().enabled);
+		Assert.False(Camera.main.GetComponent<AudioListener>().enabled);
+		Run("key Escape", "wait 1", "tap Resume", "wait 1");
+		Assert.False(Obj("GameMusic2").GetComponent<AudioSource>().enabled);
 	}
 
 	[Fact]

@@ -194,6 +194,27 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void AnOwnedRiderShowsNoBadgeAndEquipsWithoutCoins()
+	{
+		Menu("isRider2\t0");
+		Assert.False(Active("Lock2"));
+		Run("key UpArrow", "key UpArrow", "wait 1", "tap Rider", "wait 2", "tap 10ButtonLeftRider", "wait 1");
+		Assert.False(Active("Coin2"));
+		Run("tap EquipRider", "wait 1.5");
+		Assert.Contains("Rider\tRider_Idle_2", Prefs);
+		Assert.DoesNotContain("coins", Prefs);
+		Assert.Equal(-20f, Pos("RiderPanel").y);
+	}
+
+	[Fact]
+	public void EscapeOnTheMapOpensNoDialog()
+	{
+		Start(Literals.SCENE_MAP);
+		Run("key Escape", "wait 1");
+		Assert.DoesNotContain(Engine.objects, g => g.name.EndsWith("(Clone)"));
+	}
+
+	[Fact]
 	public void MapAndStoryLoadTheirScenesAndMapBackReturns()
 	{
 		Menu();

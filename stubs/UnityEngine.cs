@@ -36,7 +36,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 
 		public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
 	}
@@ -95,8 +94,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public static class SleepTimeout
 	{
@@ -307,7 +304,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
@@ -370,7 +366,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public Collider collider { get { return gameObject.collider; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
@@ -515,9 +510,10 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; }
+		/// <summary>
+		/// Nothing is played.
+		/// </summary>
+		public void Play() { }
 	}
 
 	public struct Ray
@@ -591,7 +587,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool useGravity = true;
 		internal HashSet<Collider> contacts = new HashSet<Collider>();
 
 		internal override void Copied() { contacts = new HashSet<Collider>(); }
@@ -955,8 +950,7 @@ namespace UnityEngine
 			List<BoxCollider> colliders = Colliders();
 			foreach (Rigidbody rb in objects.Where(g => g.activeInHierarchy).Select(g => g.rigidbody).Where(r => r != null).ToList())
 			{
-				if (rb.useGravity)
-					rb.velocity = rb.velocity + Physics.gravity * step;
+				rb.velocity = rb.velocity + Physics.gravity * step;
 				rb.transform.position = rb.transform.position + rb.velocity * step;
 				BoxCollider own = rb.GetComponent<BoxCollider>();
 				var contacts = new HashSet<Collider>();

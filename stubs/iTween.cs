@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, spring, easeInOutSine, easeOutBack, easeOutBounce }
+	public enum EaseType { linear, spring }
 
 	string kind;
 	float[] from;

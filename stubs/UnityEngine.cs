@@ -735,7 +735,15 @@ namespace UnityEngine
 			building = true;
 			scenes[scene]();
 			building = false;
-			foreach (GameObject g in objects.Skip(first).ToList())
+			WakeAll(objects.Skip(first).ToList());
+		}
+
+		/// <summary>
+		/// Awake and OnEnable for the components of the new objects that are active.
+		/// </summary>
+		static void WakeAll(List<GameObject> created)
+		{
+			foreach (GameObject g in created)
 				if (g.activeInHierarchy)
 					foreach (Component c in g.components.ToList())
 						Wake(c);
@@ -870,10 +878,7 @@ namespace UnityEngine
 					}
 			if (position.HasValue)
 				copy.transform.position = position.Value;
-			foreach (GameObject g in Tree(copy).ToList())
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components.ToList())
-						Wake(c);
+			WakeAll(Tree(copy).ToList());
 			return copy;
 		}
 

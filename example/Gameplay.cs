@@ -168,8 +168,6 @@ public static partial class Scenes
 		creatures.AddComponent<RadomizeBGCreatures>();
 		ScrollClouds clouds = Make("ScrollClouds", 0, 0).AddComponent<ScrollClouds>();
 		clouds.goScrollObj = new[] { Art("Cloud1", -5, 4, null, 8), Art("Cloud2", 6, 3.5f, null, 8) };
-		clouds.speedMin = -2;
-		clouds.speedMax = -0.5f;
 
 		BossManager boss = Make("BossManager", 0, 0).AddComponent<BossManager>();
 		boss.BossDificulty = 4;

@@ -13,7 +13,9 @@ public static partial class Scenes
 		GameObject storeCam = Make("Store Camera", 0, 0, null, Literals.TAG_STORE_CAMERA, -10);
 		storeCam.AddComponent<Camera>();
 		storeCam.AddComponent<StoreCamSize>();
-		Make("StoreScroll", 0, 0, storeCam, Literals.TAG_STORE_SCROLL, 5).AddComponent<BoxCollider>().size = new Vector3(18, 10, 1);
+		GameObject scroll = Make("StoreScroll", 0, 0, storeCam, Literals.TAG_STORE_SCROLL, 5);
+		scroll.AddComponent<BoxCollider>().size = new Vector3(18, 10, 1);
+		scroll.layer = 8;
 
 		EventListner listener = Listener(s => s.asMenu = Music("MenuMusic"));
 		listener.camStore = storeCam;

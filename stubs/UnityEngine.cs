@@ -56,6 +56,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Infinity = float.PositiveInfinity;
+
 		public static float Abs(float f) { return Math.Abs(f); }
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
@@ -278,6 +280,7 @@ namespace UnityEngine
 		internal bool active = true, keep, inScene = true;
 
 		public string tag = "Untagged";
+		public int layer;
 
 		public Transform transform { get; private set; }
 
@@ -603,16 +606,17 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, -1); }
 
 		/// <summary>
-		/// Hits the nearest enabled collider under the ray's point, within the distance.
+		/// Hits the nearest enabled collider under the ray's point, within the distance, on a layer
+		/// of the mask.
 		/// </summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
 			Vector3 o = ray.origin;
-			foreach (BoxCollider c in Engine.Colliders())
+			foreach (BoxCollider c in Engine.Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
 			{
 				Vector3 min = c.Min, max = c.Max;
 				float d = Math.Max(0, min.z - o.z);

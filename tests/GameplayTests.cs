@@ -41,6 +41,11 @@ public class GameplayTests : Play
 		Assert.Equal(-0.5f, Pos("ButtonsDown").y);
 		Run("wait 0.5");
 		Assert.Equal("10", Text("ScoreText"));
+		Obj("Cloud1").transform.position = new Vector3(-14.99f, 4, 8);
+		Run("wait 0.1");
+		Assert.InRange(Pos("Cloud1").x, 14.7f, 15f);
+		new GameObject("CharacterMove").AddComponent<MoveGroundObstacles>();
+		Assert.Equal(8f, Moved("CharacterMove", 1), 2);
 	}
 
 	[Fact]
@@ -188,6 +193,7 @@ public class GameplayTests : Play
 		Assert.Equal(5f, Moved("Ground3", 1), 2);
 		Assert.True(Active("RunRider1"));
 		Assert.True(Obj("GameMusic2").GetComponent<AudioSource>().enabled);
+		Assert.Equal("6", Text("ScoreText"));
 		Run("key Escape", "key Escape");
 		Assert.Single(Engine.objects, g => g.name == "Pause(Clone)");
 	}
@@ -218,7 +224,7 @@ public class GameplayTests : Play
 		string prefs = File.ReadAllText(PlayerPrefs.path);
 		Assert.Contains("Best\t" + score, prefs);
 		Assert.Contains("coins\t40", prefs);
-		Assert.Contains("Play Games: report score " + score, Output);
+		Assert.DoesNotContain("report score", Output);
 		Run("tap Restart");
 		Assert.Null(Obj("GameOver(Clone)"));
 		Assert.Equal(100f, Health);
@@ -276,6 +282,14 @@ public class GameplayTests : Play
 		Assert.Equal(-7f, Moved("Temple1", 1), 2);
 		Run("send Temples Forward");
 		Assert.Equal(3.5f, Moved("Temple1", 1), 2);
+		GameObject obstacle = Obj("Obstacles").transform.GetChild(0).gameObject;
+		float x = obstacle.transform.position.x;
+		obstacle.SendMessage("PushBack");
+		Run("wait 1");
+		Assert.Equal(-7f, x - obstacle.transform.position.x, 2);
+		obstacle.SendMessage("Forward");
+		Run("wait 1");
+		Assert.Equal(-2f, x - obstacle.transform.position.x, 2);
 		VillianHealth._instance.boolStart = true;
 		Run("wait 2");
 		Assert.Equal(1.5f, Obj("VillianProgress").transform.localScale.x, 1);

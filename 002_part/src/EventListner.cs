@@ -441,7 +441,9 @@ public class EventListner : MonoBehaviour
 
 	private void KeyBoardInput()
 	{
-		// Keyboard controls for jump and dash; player is set only in the gameplay scene.
+		// Keyboard controls for jump and dash; player is set only in the gameplay scene, so other
+		// scenes skip them.
+		if(player == null) return;
 		if(Input.GetKeyDown(KeyCode.Space))
 		{
 			player.Jump();
@@ -513,7 +515,7 @@ public class EventListner : MonoBehaviour
 			Ray ray = camStore.camera.ScreenPointToRay(v3);
 			RaycastHit hit;
 			
-			if(Physics.Raycast (ray, out hit, (int)scrollLayer))
+			if(Physics.Raycast (ray, out hit, Mathf.Infinity, (int)scrollLayer))
 			{
 				// Drag delta is the vertical distance from the touch-down point on the scroll
 				// layer.
@@ -527,7 +529,7 @@ public class EventListner : MonoBehaviour
 			Ray ray = camStore.camera.ScreenPointToRay(v3);
 			RaycastHit hit;
 
-			if(Physics.Raycast (ray, out hit, (int)scrollLayer))
+			if(Physics.Raycast (ray, out hit, Mathf.Infinity, (int)scrollLayer))
 			{
 				lastPoint = hit.point.y;
 

@@ -46,11 +46,12 @@ public class GameOver : MonoBehaviour {
 			Social.localUser.Authenticate((bool success) => {
 				var text = "success is "+success;
 				Debug.Log(text);
-			});
-			// The report is sent straight after authentication starts, without waiting for its
-			// callback.
-			Social.ReportScore(scoreManager.score,"YOUR_LEADERBOARD_ID",(bool success)=>{
-				Debug.Log("score success is "+success);
+				// The report waits for sign-in to succeed, since one sent before it fails.
+				if(success){
+					Social.ReportScore(scoreManager.score,"YOUR_LEADERBOARD_ID",(bool reported)=>{
+						Debug.Log("score success is "+reported);
+					});
+				}
 			});
 		} else {
 			tmBest.text = string.Empty+PlayerPrefs.GetInt(Literals.PREF_BEST,0);

@@ -33,13 +33,11 @@ public class MoveBGCreatures : MonoBehaviour {
 	void CheckDash(){
 		// At base speed there is no dash to undo.
 		if(speed == Literals.SPEED_CREATURE) return;
-		// Outside a dash, speed is divided every frame until it equals the base speed, becomes
-		// zero or drops very low.
+		// Outside a dash, speed is divided by the modifier; a speed left below base is restored.
 		if(player.playerState != MyPlayer.PlayerState.DASH){
 			DecreaseSpeed(); 
 		}
-		// A zero speed is restored to base.
-		if(speed==0){
+		if(speed < Literals.SPEED_CREATURE){
 			UpdateSpeed();
 		}
 	}

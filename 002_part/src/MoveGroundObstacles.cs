@@ -84,13 +84,14 @@ public class MoveGroundObstacles : MonoBehaviour {
 	}
 
 	void CheckDash(){
-		// Only ground speed counts as base here, so CharacterMove at creature speed is divided on
-		// every frame outside a dash.
-		if(speed == Literals.SPEED_GROUND) return;
+		// Base speed (creature speed for CharacterMove) and a push-back have no dash to undo.
+		if(speed == Literals.SPEED_GROUND || speed < 0) return;
+		if(transform.name == "CharacterMove" && speed == Literals.SPEED_CREATURE) return;
 		if(player.playerState != MyPlayer.PlayerState.DASH){
 			DecreaseSpeed();
 		}
-		if(speed==0){
+		// A speed left below base, as when a dash ends for an object spawned during it, is restored.
+		if(speed < Literals.SPEED_GROUND){
 			UpdateSpeed();
 		}
 	}

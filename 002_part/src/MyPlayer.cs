@@ -242,8 +242,7 @@ public class MyPlayer : MonoBehaviour {
 		if(playerState == PlayerState.DASH || isBlinking)
 			return;
 
-		// canDash is only ever set true here, so once true it stays true even when mana later
-		// reaches zero.
+		// ManaManager clears canDash when mana reaches zero; any mana left sets it again here.
 		if(manaManager.mana > 0)
 			canDash = true;
 

@@ -53,6 +53,7 @@ public class PlayerHealth : MonoBehaviour {
 
 		} else {
 
+			iTween.ScaleTo(goHeadsUpHealth, iTween.Hash("x", 0f, "time", 1.0f));
 			// The flag makes GameOver fire only once even when damage keeps arriving at zero
 			// health.
 			if(!Literals.boolGameOver) {

@@ -108,18 +108,18 @@ public class Power : MonoBehaviour {
 	//Perform dash
 	void CheckDash() {
 
-		// At normal ground speed there is nothing to undo.
-		if(speed == Literals.SPEED_GROUND)
+		// At normal ground speed, or pushed back, there is nothing to undo.
+		if(speed == Literals.SPEED_GROUND || speed < 0)
 			return;
 
-		// Once the dash ends, speed is divided by the modifier every frame until it compares equal
-		// to ground speed or reaches exactly zero.
+		// Once the dash ends, speed is divided by the modifier; a speed left below ground speed is
+		// restored to it.
 		if(player.playerState != MyPlayer.PlayerState.DASH) {
 
 			DecreaseSpeed();
 		}
 
-		if(speed == 0) {
+		if(speed < Literals.SPEED_GROUND) {
 
 			UpdateSpeed();
 		}

@@ -8,6 +8,7 @@ public class ScoreManager : MonoBehaviour {
 
 	public int score{get;set;}
 	public int coins{get;set;}
+	float timePlayed;
 	void Awake(){
 		_instance = this;
 	}
@@ -17,9 +18,9 @@ public class ScoreManager : MonoBehaviour {
 
 	void Update () {
 		if(!Literals.boolPaused){
-			// Score is whole seconds since the level loaded, so it keeps counting the paused time
-			// and jumps when play resumes.
-			score = (int)Time.timeSinceLevelLoad;
+			// Score is whole seconds played since the level loaded; paused time is not counted.
+			timePlayed += Time.deltaTime;
+			score = (int)timePlayed;
 			tmScore.text = string.Empty+score;
 		}
 	}

@@ -35,14 +35,14 @@ public class ScrollClouds : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Speeds are added to x, so clouds drift left only when speedObj holds negative values.
+	/// Speeds are taken from x, so clouds drift left.
 	/// </summary>
 	void ScrollObjects ()
 	{
 		int i = 0;
 		foreach (GameObject obj in goScrollObj) {
 			Vector3 posObj = obj.transform.position;
-			posObj.x += speedObj [i] * Time.deltaTime;
+			posObj.x -= speedObj [i] * Time.deltaTime;
 			// Past limitX the cloud jumps to the mirrored edge (-15 becomes 15) and takes a new
 			// random speed.
 			if (posObj.x < limitX) {

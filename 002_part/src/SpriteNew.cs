@@ -35,7 +35,7 @@ public class SpriteNew : MonoBehaviour {
 	private void OnEnable()
 	{
 		// Resets to the first frame so every enable replays from the start.
-		renderer.material.mainTextureOffset = Vector2.zero;
+		aniSprite(columnSize, rowSize, colFrameStart, rowFrameStart, totalFrames, framesPerSecond, 0);
 		StartCoroutine("Anim");
 	}
 	

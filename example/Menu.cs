@@ -19,7 +19,7 @@ public static partial class Scenes
 
 		EventListner listener = Listener(s => s.asMenu = Music("MenuMusic"));
 		listener.camStore = storeCam;
-		listener.scrollLayer = 256;
+		listener.scrollLayer = 1 << scroll.layer;
 		GameObject quit = Make("Quit", 0, 0);
 		quit.AddComponent<TweenQuit>();
 		Tappable("Yes", "Yes", -2, -1, quit);

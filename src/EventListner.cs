@@ -467,10 +467,10 @@ public class EventListner : MonoBehaviour
 		// Keeps the screen awake during play.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-		tweenMenuButtons = FindObjectOfType<TweenMenuButtons>() as TweenMenuButtons;
-		tweenShareButtons = FindObjectOfType<TweenShareButtons>() as TweenShareButtons;
-		tweenRiders = FindObjectOfType<TweenRiders>() as TweenRiders;
-		tweenStoreItems = FindObjectOfType<TweenStoreItems>() as TweenStoreItems;
+		tweenMenuButtons = FindObjectOfType<TweenMenuButtons>();
+		tweenShareButtons = FindObjectOfType<TweenShareButtons>();
+		tweenRiders = FindObjectOfType<TweenRiders>();
+		tweenStoreItems = FindObjectOfType<TweenStoreItems>();
 
 		// A missing pref defaults to 0, so music starts on.
 		int temp = PlayerPrefs.GetInt("Music", 0);
@@ -495,7 +495,7 @@ public class EventListner : MonoBehaviour
 		if(Application.loadedLevelName == Literals.SCENE_GAMEPLAY)
 		{
 			gameState = GameState.GAMEPLAY;
-			player = GameObject.FindGameObjectWithTag(Literals.TAG_PLAYER).GetComponent<MyPlayer>() as MyPlayer;
+			player = GameObject.FindGameObjectWithTag(Literals.TAG_PLAYER).GetComponent<MyPlayer>();
 		}
 	}
 
@@ -515,7 +515,7 @@ public class EventListner : MonoBehaviour
 			Ray ray = camStore.camera.ScreenPointToRay(v3);
 			RaycastHit hit;
 			
-			if(Physics.Raycast (ray, out hit, Mathf.Infinity, (int)scrollLayer))
+			if(Physics.Raycast (ray, out hit, Mathf.Infinity, scrollLayer))
 			{
 				// Drag delta is the vertical distance from the touch-down point on the scroll
 				// layer.
@@ -529,7 +529,7 @@ public class EventListner : MonoBehaviour
 			Ray ray = camStore.camera.ScreenPointToRay(v3);
 			RaycastHit hit;
 
-			if(Physics.Raycast (ray, out hit, Mathf.Infinity, (int)scrollLayer))
+			if(Physics.Raycast (ray, out hit, Mathf.Infinity, scrollLayer))
 			{
 				lastPoint = hit.point.y;
 

@@ -46,7 +46,7 @@ public class SpeedManager : MonoBehaviour {
 	}
 	public void IncreaseGameSpeed(){
 		// Shows the speed-up indicator for 1.5 seconds.
-		GameObject.Destroy(((GameObject)Instantiate(goUxIncreaseSpeed)),1.5f);
+		GameObject.Destroy(Instantiate(goUxIncreaseSpeed),1.5f);
 		SpeedLogic();
 		// Powers, ground obstacles and creatures are looked up again because they are spawned at
 		// runtime; background and layer lists come from Awake and miss later objects.

@@ -23,7 +23,7 @@ public class SpriteNew : MonoBehaviour {
 		for(; ; )
 		{
 			yield return new WaitForSeconds(sleepTime);
-			aniSprite((int)columnSize, (int)rowSize, (int)colFrameStart, (int)rowFrameStart, (int)totalFrames, (int)framesPerSecond, I);
+			aniSprite(columnSize, rowSize, colFrameStart, rowFrameStart, totalFrames, framesPerSecond, I);
 			I++;
 			if(I > totalFrames - 1)
 			{
@@ -45,7 +45,7 @@ public class SpriteNew : MonoBehaviour {
 		int index = indexTemp;
 		// Each frame covers 1/columns by 1/rows of the sheet; e.g. 4 columns, index 5 gives column
 		// 1, row 1.
-		Vector2 textureSize = new Vector2(1.0f / (float)columnSize, 1.0f / (float)rowSize);
+		Vector2 textureSize = new Vector2(1.0f / columnSize, 1.0f / rowSize);
 		int frameCol = index % columnSize;
 		int frameRow = index / columnSize;
 		
@@ -59,7 +59,7 @@ public class SpriteNew : MonoBehaviour {
 	private void Reset()
 	{
 		renderer.material.mainTextureOffset = Vector2.zero;
-		renderer.material.mainTextureScale = new Vector2(1.0f / (float)columnSize, 1.0f / (float)rowSize);
+		renderer.material.mainTextureScale = new Vector2(1.0f / columnSize, 1.0f / rowSize);
 	}
 	
 	private void OnDisable()

@@ -22,7 +22,7 @@ public class SpriteNewDown : MonoBehaviour {
 		for(; ; )
 		{
 			yield return new WaitForSeconds(sleepTime);
-			aniSprite((int)columnSize, (int)rowSize, (int)colFrameStart, (int)rowFrameStart, (int)totalFrames, (int)framesPerSecond, I);
+			aniSprite(columnSize, rowSize, colFrameStart, rowFrameStart, totalFrames, framesPerSecond, I);
 			I++;
 			if(I > totalFrames - 1)
 			{
@@ -47,7 +47,7 @@ public class SpriteNewDown : MonoBehaviour {
 	{
 		
 		int index = indexTemp;
-		Vector2 textureSize = new Vector2(1.0f / (float)columnSize, 1.0f / (float)rowSize);
+		Vector2 textureSize = new Vector2(1.0f / columnSize, 1.0f / rowSize);
 		int frameCol = index % columnSize;
 		int frameRow = index / columnSize;
 		

@@ -22,7 +22,7 @@ public class StoreCamSize : MonoBehaviour {
 	{
 		// The width/height ratio is truncated to a whole number of hundredths, so 16:9 (1.777...)
 		// becomes 177.
-		float scrRatio = (float)Screen.width / (float)Screen.height;
+		float scrRatio = (float)Screen.width / Screen.height;
 		int finalRatio = (int)(scrRatio * 100f);
 		
 		// A screen whose truncated ratio matches none of these keeps the camera's existing

@@ -473,8 +473,7 @@ public class EventListner : MonoBehaviour
 		tweenStoreItems = FindObjectOfType<TweenStoreItems>();
 
 		// A missing pref defaults to 0, so music starts on.
-		int temp = PlayerPrefs.GetInt("Music", 0);
-		if(temp == 0)
+		if(PlayerPrefs.GetInt("Music", 0) == 0)
 		{
 			isMusicPlaying = true;
 		}
@@ -511,8 +510,7 @@ public class EventListner : MonoBehaviour
 	{
 		if (Input.GetMouseButton(0))
         {
-			Vector3 v3 = Input.mousePosition;
-			Ray ray = camStore.camera.ScreenPointToRay(v3);
+			Ray ray = camStore.camera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			
 			if(Physics.Raycast (ray, out hit, Mathf.Infinity, scrollLayer))
@@ -525,8 +523,7 @@ public class EventListner : MonoBehaviour
 
 		if(Input.GetMouseButtonDown(0))
 		{
-			Vector3 v3 = Input.mousePosition;
-			Ray ray = camStore.camera.ScreenPointToRay(v3);
+			Ray ray = camStore.camera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 
 			if(Physics.Raycast (ray, out hit, Mathf.Infinity, scrollLayer))
@@ -587,7 +584,6 @@ public class EventListner : MonoBehaviour
 			{
 				if(hit.collider.tag == Literals.TAG_BUTTON)
 				{
-					tempMethName = hit.collider.GetComponent<Button>().methodName;
 					hit.collider.GetComponent<Button>().ChangeTexture();
 				}
 			}
@@ -608,8 +604,6 @@ public class EventListner : MonoBehaviour
 		}
 	}
 
-	private string tempMethName = string.Empty;
-	
 	/// <summary>
 	/// Raycasts from the main camera and calls the tapped button's methodName.
 	/// </summary>

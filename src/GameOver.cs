@@ -44,8 +44,7 @@ public class GameOver : MonoBehaviour {
 			GooglePlayGames.PlayGamesPlatform.DebugLogEnabled = true;
 			GooglePlayGames.PlayGamesPlatform.Activate();
 			Social.localUser.Authenticate((bool success) => {
-				var text = "success is "+success;
-				Debug.Log(text);
+				Debug.Log("success is "+success);
 				// The report waits for sign-in to succeed, since one sent before it fails.
 				if(success){
 					Social.ReportScore(scoreManager.score,"YOUR_LEADERBOARD_ID",(bool reported)=>{

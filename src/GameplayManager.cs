@@ -38,6 +38,6 @@ public class GameplayManager : MonoBehaviour {
 		Vector3 V = Vector3.zero;
 		// Spawned above the view so the game over panel can tween down to the origin.
 		V.y = 20;
-		GameObject myGameOver = (GameObject)Instantiate(goGameOver,V,goGameOver.transform.rotation);
+		Instantiate(goGameOver,V,goGameOver.transform.rotation);
 	}
 }

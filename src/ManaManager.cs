@@ -27,10 +27,8 @@ public class ManaManager : MonoBehaviour {
 		SetMana();
 	}
 	private void SetMana(){
-		Vector3 temp = goMana.transform.localScale;
 		if(mana>=0){
-			temp.x = mana;
-			iTween.ScaleTo(goMana,iTween.Hash("x",temp.x,"time",1.0f));
+			iTween.ScaleTo(goMana,iTween.Hash("x",mana,"time",1.0f));
 		}
 		// Empty mana disables dashing; refilling does not turn it back on here.
 		if(mana==0){

@@ -44,12 +44,9 @@ public class PlayerHealth : MonoBehaviour {
 	/// </summary>
 	void SetHeadsUpHealth() {
 
-		Vector3 scale = goHeadsUpHealth.transform.localScale;
-
 		if(health > 0) {
 
-			scale.x = health;
-			iTween.ScaleTo(goHeadsUpHealth, iTween.Hash("x", scale.x, "time", 1.0f));
+			iTween.ScaleTo(goHeadsUpHealth, iTween.Hash("x", health, "time", 1.0f));
 
 		} else {
 

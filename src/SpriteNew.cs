@@ -39,10 +39,9 @@ public class SpriteNew : MonoBehaviour {
 		StartCoroutine("Anim");
 	}
 	
-	private void aniSprite (int columnSize, int rowSize, int colFrameStart, int rowFrameStart, int totalFrames, int framesPerSecond, int indexTemp)
+	private void aniSprite (int columnSize, int rowSize, int colFrameStart, int rowFrameStart, int totalFrames, int framesPerSecond, int index)
 	{
 		
-		int index = indexTemp;
 		// Each frame covers 1/columns by 1/rows of the sheet; e.g. 4 columns, index 5 gives column
 		// 1, row 1.
 		Vector2 textureSize = new Vector2(1.0f / columnSize, 1.0f / rowSize);

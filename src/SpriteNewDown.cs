@@ -43,10 +43,9 @@ public class SpriteNewDown : MonoBehaviour {
 		StartCoroutine("Anim");
 	}
 	
-	private void aniSprite (int columnSize, int rowSize, int colFrameStart, int rowFrameStart, int totalFrames, int framesPerSecond, int indexTemp)
+	private void aniSprite (int columnSize, int rowSize, int colFrameStart, int rowFrameStart, int totalFrames, int framesPerSecond, int index)
 	{
 		
-		int index = indexTemp;
 		Vector2 textureSize = new Vector2(1.0f / columnSize, 1.0f / rowSize);
 		int frameCol = index % columnSize;
 		int frameRow = index / columnSize;

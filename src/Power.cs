@@ -35,7 +35,7 @@ public class Power : MonoBehaviour {
 	//Trigger Event of player collecting power
 	private void OnTriggerEnter(Collider col) {
 
-		if(col.tag == "Player") {
+		if(col.tag == Literals.TAG_PLAYER) {
 
 			SetPower();
 

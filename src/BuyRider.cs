@@ -47,11 +47,11 @@ public class BuyRider : MonoBehaviour {
 	private void CheckRiders() {
 		
 		// The default 1 means locked, so a fresh install has only rider 1.
-		int i = PlayerPrefs.GetInt("isRider2", 1);
-		int j = PlayerPrefs.GetInt("isRider3", 1);
+		int rider2Pref = PlayerPrefs.GetInt("isRider2", 1);
+		int rider3Pref = PlayerPrefs.GetInt("isRider3", 1);
 
 		//A rider is unlocked when stored as 0
-		if(i == 0) {
+		if(rider2Pref == 0) {
 
 			isRider2 = true;
 		}
@@ -59,7 +59,7 @@ public class BuyRider : MonoBehaviour {
 			isRider2 = false;
 		}
 
-		if(j == 0) {
+		if(rider3Pref == 0) {
 
 			isRider3 = true;
 		}

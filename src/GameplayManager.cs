@@ -35,9 +35,9 @@ public class GameplayManager : MonoBehaviour {
 	}
 
 	public void GameOver(){
-		Vector3 V = Vector3.zero;
+		Vector3 position = Vector3.zero;
 		// Spawned above the view so the game over panel can tween down to the origin.
-		V.y = 20;
-		Instantiate(goGameOver,V,goGameOver.transform.rotation);
+		position.y = 20;
+		Instantiate(goGameOver,position,goGameOver.transform.rotation);
 	}
 }

@@ -34,9 +34,9 @@ public class PowerManager : MonoBehaviour {
 	/// The shiny item removes itself after waitTimer seconds.
 	/// </summary>
 	void ShowShinyItem(){
-		GameObject shnyThing = (GameObject)Instantiate(goShinyItem,tPowerSpawner.position,goShinyItem.transform.rotation);
-		shnyThing.transform.parent = goParentPower.transform;
-		GameObject.Destroy(shnyThing,waitTimer);
+		GameObject shinyItem = (GameObject)Instantiate(goShinyItem,tPowerSpawner.position,goShinyItem.transform.rotation);
+		shinyItem.transform.parent = goParentPower.transform;
+		GameObject.Destroy(shinyItem,waitTimer);
 	}
 
 	/// <summary>
@@ -94,9 +94,9 @@ public class PowerManager : MonoBehaviour {
 			loopOfTimePower.GetComponent<Power>().power = PowerType.LOOP_OF_TIME;
 			break;
 		case PowerType.T_EYE:
-			GameObject throidPower = (GameObject)Instantiate(goPower3rdEye,tPowerSpawner.position,goPower3rdEye.transform.rotation);
-			throidPower.transform.parent = goParentPower.transform;
-			throidPower.GetComponent<Power>().power = PowerType.T_EYE;
+			GameObject thirdEyePower = (GameObject)Instantiate(goPower3rdEye,tPowerSpawner.position,goPower3rdEye.transform.rotation);
+			thirdEyePower.transform.parent = goParentPower.transform;
+			thirdEyePower.GetComponent<Power>().power = PowerType.T_EYE;
 			break;
 		}
 	}

@@ -18,14 +18,14 @@ public class SpriteNew : MonoBehaviour {
 	/// </summary>
 	private IEnumerator Anim()
 	{
-		int I = 1;
+		int frame = 1;
 		
 		for(; ; )
 		{
 			yield return new WaitForSeconds(sleepTime);
-			aniSprite(columnSize, rowSize, colFrameStart, rowFrameStart, totalFrames, framesPerSecond, I);
-			I++;
-			if(I > totalFrames - 1)
+			aniSprite(columnSize, rowSize, colFrameStart, rowFrameStart, totalFrames, framesPerSecond, frame);
+			frame++;
+			if(frame > totalFrames - 1)
 			{
 				break;
 			}

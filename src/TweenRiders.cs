@@ -70,15 +70,15 @@ public class TweenRiders : MonoBehaviour {
 	/// </summary>
 	public void MoveLeft ()
 	{
-		GameObject[] tempButtons = new GameObject[goRiders.Length];
+		GameObject[] tempRiders = new GameObject[goRiders.Length];
 		for (int i = 0; i < goRiders.Length; i++) {
-			tempButtons[i] = goRiders[i];
+			tempRiders[i] = goRiders[i];
 		}
 		
-		GameObject temp = tempButtons [0];
-		for (int i = 0; i < tempButtons.Length; i++) {
-			if (i != tempButtons.Length-1) {
-				goRiders [i] = tempButtons [i + 1];
+		GameObject temp = tempRiders [0];
+		for (int i = 0; i < tempRiders.Length; i++) {
+			if (i != tempRiders.Length-1) {
+				goRiders [i] = tempRiders [i + 1];
 			} else {
 				goRiders[i] = temp;
 			}
@@ -92,15 +92,15 @@ public class TweenRiders : MonoBehaviour {
 	/// </summary>
 	public void MoveRight ()
 	{
-		GameObject[] tempButtons = new GameObject[goRiders.Length];
+		GameObject[] tempRiders = new GameObject[goRiders.Length];
 		for (int i = 0; i < goRiders.Length; i++) {
-			tempButtons[i] = goRiders[i];
+			tempRiders[i] = goRiders[i];
 		}
 		
-		GameObject temp = tempButtons [2];
-		for (int i = 0; i < tempButtons.Length; i++) {
+		GameObject temp = tempRiders [2];
+		for (int i = 0; i < tempRiders.Length; i++) {
 			if (i != 2) {
-				goRiders[i+1] = tempButtons[i];
+				goRiders[i+1] = tempRiders[i];
 			} else {
 				goRiders[0] = temp;
 			}

@@ -76,7 +76,6 @@ public class RadomizeBGCreatures : MonoBehaviour {
 	void Update () {
 
 		//Check when the creature crosses screen then put the next unique creature
-		//Append 2 new checks to reset state
 		if(activeTransform.position.x > 20 && !doneRandomizing) {
 
 			doneRandomizing = true;

@@ -5,11 +5,6 @@ public class FPSText : MonoBehaviour
 {
 	private TextMesh tm;
 
-	public FPSText()
-	{
-		
-	}
-
 	private void Awake()
 	{
 		

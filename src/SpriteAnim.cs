@@ -24,7 +24,4 @@ public partial class SpriteAnim : MonoBehaviour
 		renderer.material.mainTextureOffset=offset;
 		renderer.material.mainTextureScale= size;
 	}
-	public virtual void Main ()
-	{
-	}
 }
